@@ -1,0 +1,9 @@
+namespace Hasp4GarteRix.Connectors
+{
+    public enum EnumKeyType
+    {
+        Usb,
+
+        SoftKey
+    }
+}
