@@ -22,14 +22,12 @@ namespace Hasp4GarteRix.Connectors
             {
                 XDocument xDocument = XDocument.Parse(sessionInfo);
                 KeyType =
-#pragma warning disable 612,618
                     xDocument.Element("hasp_info")
                         .Element("keyspec")
                         .Element("keycaps")
                         .Descendants("haspsl").Any()
                         ? EnumKeyType.SoftKey
                         : EnumKeyType.Usb;
-#pragma warning restore 612,618
                 HaspId = xDocument.Element("hasp_info").
                     Element("keyspec").
                     Element("hasp").
